@@ -97,7 +97,7 @@ namespace Autodesk.RaaS.RevitAddin
             // labelPromption
             // 
             this.labelPromption.Font = new System.Drawing.Font("Segoe UI", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
-            this.labelPromption.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(51)))), ((int)(((byte)(153)))));
+            this.labelPromption.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(0)))), ((int)(((byte)(51)))), ((int)(((byte)(153)))));
             this.labelPromption.Location = new System.Drawing.Point(15, 15);
             this.labelPromption.Name = "labelPromption";
             this.labelPromption.Size = new System.Drawing.Size(480, 38);
@@ -106,7 +106,7 @@ namespace Autodesk.RaaS.RevitAddin
             // 
             // label1
             // 
-            this.label1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))));
+            this.label1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))));
             this.label1.Location = new System.Drawing.Point(16, 58);
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(122, 15);
@@ -116,7 +116,7 @@ namespace Autodesk.RaaS.RevitAddin
             // 
             // label2
             // 
-            this.label2.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))));
+            this.label2.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))));
             this.label2.Location = new System.Drawing.Point(16, 120);
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(122, 15);
@@ -126,7 +126,7 @@ namespace Autodesk.RaaS.RevitAddin
             // 
             // labelImageSize
             // 
-            this.labelImageSize.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))));
+            this.labelImageSize.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))));
             this.labelImageSize.Location = new System.Drawing.Point(16, 151);
             this.labelImageSize.Name = "labelImageSize";
             this.labelImageSize.Size = new System.Drawing.Size(122, 15);
@@ -165,7 +165,7 @@ namespace Autodesk.RaaS.RevitAddin
             // 
             // labelFileFormat
             // 
-            this.labelFileFormat.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))));
+            this.labelFileFormat.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))));
             this.labelFileFormat.Location = new System.Drawing.Point(16, 182);
             this.labelFileFormat.Name = "labelFileFormat";
             this.labelFileFormat.Size = new System.Drawing.Size(122, 15);
@@ -203,7 +203,7 @@ namespace Autodesk.RaaS.RevitAddin
             // 
             // label5
             // 
-            this.label5.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))));
+            this.label5.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))));
             this.label5.Location = new System.Drawing.Point(16, 89);
             this.label5.Name = "label5";
             this.label5.Size = new System.Drawing.Size(122, 15);
@@ -574,6 +574,7 @@ namespace Autodesk.RaaS.RevitAddin
                     string.Format(Resources.STR_IMAGESIZE_MAX_1P,   2000)
                 };
                 ImageSizeList.Items.AddRange(imgSize);
+                EnableRendering(true);
                 return;
             }
 
@@ -605,7 +606,7 @@ namespace Autodesk.RaaS.RevitAddin
             ImageSizeList.Items.AddRange(imgSize);
 
             // Start is enabled only when the single view has a positive width and height. The
-            // multi-view branch returns before this, leaving the button as it was.
+            // multi-view branch enables it before returning.
             StartRenderingButton.Enabled = (width > 0 && height > 0);
         }
         private void PopulateZoomDetail()
