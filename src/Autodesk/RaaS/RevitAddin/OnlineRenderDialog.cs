@@ -74,6 +74,7 @@ namespace Autodesk.RaaS.RevitAddin
         {
             System.ComponentModel.ComponentResourceManager resources
                 = new System.ComponentModel.ComponentResourceManager(typeof(OnlineRenderDialog));
+            this.components = new System.ComponentModel.Container();
             this.labelPromption = new RaaSLabel();
             this.label1 = new RaaSLabel();
             this.label2 = new RaaSLabel();
@@ -85,7 +86,7 @@ namespace Autodesk.RaaS.RevitAddin
             this.NotifyCheckBox = new RaaSCheckBox();
             this.OutputTypeList = new System.Windows.Forms.ComboBox();
             this.label5 = new RaaSLabel();
-            this.toolTip1 = new System.Windows.Forms.ToolTip();
+            this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.StartRenderingButton = new RaaSButton();
             this.RenderCancelButton = new RaaSButton();
             this.RenderHelpButton = new RaaSButton();
@@ -324,9 +325,10 @@ namespace Autodesk.RaaS.RevitAddin
             RenderQualityList.SelectedIndex = SelectionStatus.ImageQualityIdx;
 
             PopulateImageSizeList();
-            // This raises ImageSizeList_SelectedIndexChanged, which stores the index in
-            // _ImageSizeIdx so that UpdateImageSize can restore it after repopulating.
-            ImageSizeList.SelectedIndex = SelectionStatus.ImageSizeIdx;
+            // _ImageSizeIdx is set here as well, so that UpdateImageSize can restore it after
+            // repopulating: with panorama remembered, ImageSizeList_SelectedIndexChanged stores
+            // the index in _ZoomDetailIdx.
+            ImageSizeList.SelectedIndex = _ImageSizeIdx = SelectionStatus.ImageSizeIdx;
 
             PopulateFileFormatList();
             FileFormatList.SelectedIndex = SelectionStatus.FileFormatIdx;

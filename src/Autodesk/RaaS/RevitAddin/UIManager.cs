@@ -135,15 +135,23 @@ namespace Autodesk.RaaS.RevitAddin
             RibbonUIManaged.RibbonUIManaged.addExternalCommand(cmdPath, cmdName, butName, commandId);
             button.CommandId = commandId;
             button.CommandHandler = new ControlledCommandHandler(CommandType.Other);
-            // Turns the GDI bitmaps into WPF images, which the ribbon button needs.
-            button.Image = Imaging.CreateBitmapSourceFromHBitmap(smallBmp.GetHbitmap(), IntPtr.Zero, System.Windows.Int32Rect.Empty,
+            // Turns the GDI bitmaps into WPF images, which the ribbon button needs. The images
+            // copy the bits, so the GDI handles are deleted after.
+            IntPtr smallHbmp = smallBmp.GetHbitmap();
+            IntPtr largeHbmp = largeBmp.GetHbitmap();
+            button.Image = Imaging.CreateBitmapSourceFromHBitmap(smallHbmp, IntPtr.Zero, System.Windows.Int32Rect.Empty,
                                                             BitmapSizeOptions.FromEmptyOptions());
-            button.LargeImage = Imaging.CreateBitmapSourceFromHBitmap(largeBmp.GetHbitmap(), IntPtr.Zero, System.Windows.Int32Rect.Empty,
+            button.LargeImage = Imaging.CreateBitmapSourceFromHBitmap(largeHbmp, IntPtr.Zero, System.Windows.Int32Rect.Empty,
                                                             BitmapSizeOptions.FromEmptyOptions());
+            DeleteObject(smallHbmp);
+            DeleteObject(largeHbmp);
 
             // The button becomes visible only once it is added to the panel's items.
             panel.Source.Items.Add(button);
             return true;
         } //AddButton
+
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
     } //UIManager
 } //Autodesk.RaaS.RevitAddin
