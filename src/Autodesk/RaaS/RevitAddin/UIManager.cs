@@ -90,8 +90,7 @@ namespace Autodesk.RaaS.RevitAddin
             {
                 // Any failure is shown to the user and reported as false instead of stopping host
                 // startup.
-                string exStr = ex.Message;
-                MessageBox.Show(exStr);
+                MessageBox.Show(ex.Message);
                 return false;
             }
 
@@ -129,7 +128,7 @@ namespace Autodesk.RaaS.RevitAddin
             button.Size = RibbonItemSize.Large;
             // With button name "A" and text "B" this gives "CustomCtrl__A%B"; the same id has to
             // be given to the host and to the button so clicks reach the command.
-            string commandId = string.Format("CustomCtrl__{0}%{1}", (object)butName, (object)textBut);
+            string commandId = string.Format("CustomCtrl__{0}%{1}", butName, textBut);
             // Registers the command class with the host under this id before the button refers to
             // it.
             RibbonUIManaged.RibbonUIManaged.addExternalCommand(cmdPath, cmdName, butName, commandId);
