@@ -48,7 +48,7 @@ namespace Autodesk.RaaS.RevitAddin
 
             // Subscribing after the lists are filled keeps the initial SelectedIndex = 0 from
             // raising this event.
-            WalkthroughList.SelectedIndexChanged += new EventHandler(ViewsList_SelectedIndexChanged);
+            WalkthroughList.SelectedIndexChanged += new EventHandler(WalkthroughList_SelectedIndexChanged);
         }
 
         private void HelpButton_Click(object sender, EventArgs e)
@@ -57,7 +57,7 @@ namespace Autodesk.RaaS.RevitAddin
             Autodesk.Revit.UI.TaskDialog.Show("Render Video", "Help file not ready!");
         }
 
-        private void ViewsList_SelectedIndexChanged(object sender, EventArgs e)
+        private void WalkthroughList_SelectedIndexChanged(object sender, EventArgs e)
         {
         }
 
