@@ -596,15 +596,15 @@ namespace Autodesk.RaaS.RevitAddin
             // The four presets use bounds of 500, 1000, 1500 and 2000. Each is applied to the
             // view's width and height.
             RenderSetting.FormatWHWithBound(width, height, 500, out widthBound, out heightBound);
-            string svm6_4 = string.Format(Resources.STR_IMAGESIZE_SMALL_2P, widthBound, heightBound);
+            string smallSize = string.Format(Resources.STR_IMAGESIZE_SMALL_2P, widthBound, heightBound);
             RenderSetting.FormatWHWithBound(width, height, 1000, out widthBound, out heightBound);
-            string msm12_8 = string.Format(Resources.STR_IMAGESIZE_MED_2P, widthBound, heightBound);
+            string mediumSize = string.Format(Resources.STR_IMAGESIZE_MED_2P, widthBound, heightBound);
             RenderSetting.FormatWHWithBound(width, height, 1500, out widthBound, out heightBound);
-            string mlg19_13 = string.Format(Resources.STR_IMAGESIZE_LARGE_2P, widthBound, heightBound);
+            string largeSize = string.Format(Resources.STR_IMAGESIZE_LARGE_2P, widthBound, heightBound);
             RenderSetting.FormatWHWithBound(width, height, 2000, out widthBound, out heightBound);
-            string lg25_17 = string.Format(Resources.STR_IMAGESIZE_MAX_2P, widthBound, heightBound);
+            string maxSize = string.Format(Resources.STR_IMAGESIZE_MAX_2P, widthBound, heightBound);
 
-            imgSize = new string[] { svm6_4, msm12_8, mlg19_13, lg25_17 };
+            imgSize = new string[] { smallSize, mediumSize, largeSize, maxSize };
             ImageSizeList.Items.AddRange(imgSize);
 
             // Start is enabled only when the single view has a positive width and height. The
